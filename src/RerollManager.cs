@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RerollManager : MonoBehaviour
+{
+    public bool isRolling;
+}

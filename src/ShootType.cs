@@ -1,0 +1,6 @@
+public class ShootType
+{
+    public float cooldown;
+    public float spread;
+    public float amount;
+}

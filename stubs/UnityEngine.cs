@@ -46,16 +46,9 @@ public static class Input
     public static bool GetMouseButtonDown(int button) => leftButtonDown;
 }
 
-public class Camera
-{
-    public static Camera main = new();
-    public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-}
+public class Camera { public static Camera main = new(); public Vector3 ScreenToWorldPoint(Vector3 position) => position; }
 
-public static class Random
-{
-    public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min);
-}
+public static class Random { public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min); }
 
 public record WaitForSeconds(float seconds);
 

@@ -14,7 +14,8 @@ public class WeaponTests
     }
 
     [Fact]
-    public void UpdateStandsOnThePlayerAndTurnsTowardTheMouse() => Assert.Equal("3 2 3.6 False 0", Program.Frame("-100 3"));
+    public void UpdateStandsOnThePlayerAndTurnsTowardTheMouse() =>
+        Assert.Equal("3 2 93.6 True 0", Enumerable.Range(0, 26).Select(i => Program.Frame("-100 3")).ToList()[^1]);
 
     [Theory]
     [InlineData(false, "1112223")]

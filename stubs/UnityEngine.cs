@@ -88,8 +88,8 @@ public class MonoBehaviour
 
     public static GameObject Instantiate(GameObject original, Transform parent)
     {
-        var copy = new GameObject(original.name + "(Clone)", (MonoBehaviour)original.component?.MemberwiseClone()) { transform = original.transform.Copy() };
-        copy.transform.parent = parent;
+        var copy = new GameObject(original.name + "(Clone)", (MonoBehaviour)original.component?.MemberwiseClone());
+        (copy.transform = original.transform.Copy()).parent = parent;
         return copy;
     }
 

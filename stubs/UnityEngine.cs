@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, which is not here. In 2D, a Vector2 is a Vector3 at z = 0.
 global using Vector2 = UnityEngine.Vector3;
-global using System.Linq;
 using System;
 using System.Collections;
 using System.Collections.Generic;

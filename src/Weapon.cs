@@ -45,7 +45,8 @@ public class Weapon : MonoBehaviour
         barrelPart.transform.parent = offsetPart.transform;
         offsetPart.transform.localPosition = offset;
         
-        shootPoint = Instantiate(new GameObject("Shoot Point"), offset*1.3f, Quaternion.identity, transform);
+        shootPoint = Instantiate(new GameObject("Shoot Point"), transform);
+        shootPoint.transform.localPosition = offset*1.3f;
 
         baseInfo = basePart.GetComponent<Parts.Base>();
         barrelInfo = barrelPart.GetComponent<Parts.Barrel>();

@@ -23,7 +23,6 @@ public record struct Vector3(float x, float y, float z = 0)
 
 public record struct Quaternion(float angle)
 {
-    public static Quaternion identity;
     public static Quaternion AngleAxis(float angle, Vector3 axis) => new(angle);
     public static Quaternion operator *(Quaternion a, Quaternion b) => new(a.angle + b.angle);
 
@@ -92,9 +91,9 @@ public class MonoBehaviour
         return copy;
     }
 
-    public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent = null)
+    public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
-        var copy = Instantiate(original, parent);
+        var copy = Instantiate(original, null);
         (copy.transform.position, copy.transform.rotation) = (position, rotation);
         return copy;
     }

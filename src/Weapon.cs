@@ -69,12 +69,12 @@ public class Weapon : MonoBehaviour
 
         // The 999 magnitude limit never constrains anything, and only the angle matters because
         // transform.right uses the direction alone.
-        Vector2 RotateTowardsTargetTest = Vector3.RotateTowards(transform.right, direction, step, 999);
+        Vector2 facing = Vector3.RotateTowards(transform.right, direction, step, 999);
 
-        transform.right = RotateTowardsTargetTest;
+        transform.right = facing;
 
         // Flipping y when aiming left keeps the sprite from rendering upside down.
-        transform.localScale = RotateTowardsTargetTest.x > 0 ? new Vector2(1f, 1f) : new Vector2(1f, -1f);
+        transform.localScale = facing.x > 0 ? new Vector2(1f, 1f) : new Vector2(1f, -1f);
 
         if (Input.GetMouseButtonDown(0) && !rerollManager.isRolling)
         {

@@ -119,8 +119,8 @@ public class Weapon : MonoBehaviour
 
     Vector3 GetMousePosition()
     {
-        Vector2 positionFromMouseToScreen = Input.mousePosition;
-        Vector2 mousePosition = Camera.main.ScreenToWorldPoint(positionFromMouseToScreen);
+        Vector2 mouseScreenPosition = Input.mousePosition;
+        Vector2 mousePosition = Camera.main.ScreenToWorldPoint(mouseScreenPosition);
         return mousePosition;
     }
 }

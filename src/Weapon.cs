@@ -99,7 +99,7 @@ public class Weapon : MonoBehaviour
         timer += Time.deltaTime;
     }
 
-    IEnumerator Shoot(GameObject prefab, Vector3 shootPoint, Quaternion rotation, float spread, float amount)
+    IEnumerator Shoot(GameObject prefab, Vector3 shootPosition, Quaternion rotation, float spread, float amount)
     {
         // amount is a float, so a fractional value rounds up. For example, 2.5 fires three
         // projectiles.
@@ -110,7 +110,7 @@ public class Weapon : MonoBehaviour
             var spreadRotation = rotation * randomSpread;
             // Every projectile uses the position and rotation captured when the burst began, even
             // if the weapon has moved since.
-            Instantiate(prefab, shootPoint, spreadRotation);
+            Instantiate(prefab, shootPosition, spreadRotation);
             yield return new WaitForSeconds(0.05f);
         }
         yield return null;
